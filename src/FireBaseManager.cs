@@ -16,6 +16,7 @@ public class FireBaseManager : MonoBehaviour {
         if (Instance == null) { 
             Debug.Log("INIT");
             Instance = this;
+            Init();
         }
     }
 

@@ -32,3 +32,38 @@ public class Sound
     public AudioClip clip;
     public SFX name;
 }
+
+public class SoundManager : MonoBehaviour
+{
+    public static SoundManager Instance { get; set; }
+
+    [SerializeField] private SoundPrefab soundPrefab;
+    [SerializeField] private AudioSource sfxSource;
+    [SerializeField] private AudioSource musicSource;
+
+    private void Awake() {
+        Instance = this;
+    }
+
+    private void Start() {
+        if (PlayerPrefs.GetInt("SoundOn", 1) == 1) {
+            musicSource.clip = soundPrefab.GetClip(SFX.theme);
+            musicSource.loop = true;
+            musicSource.Play();
+        }
+    }
+
+    public void PlaySFX(SFX name, float volume) {
+        if (PlayerPrefs.GetInt("SoundOn", 1) == 1) {
+            sfxSource.PlayOneShot(soundPrefab.GetClip(name), volume);
+        }
+    }
+
+    public void StopSFX() {
+        sfxSource.Stop();
+    }
+
+    public void StopMusic() {
+        musicSource.Stop();
+    }
+}

@@ -32,7 +32,7 @@ public class Star : MonoBehaviour, ICleanable
             sr = GetComponentInChildren<SpriteRenderer>();
         }
 
-        if (type == BlockType.Normal)
+        if (type == BlockType.None)
         {
             sr.color = c;
         }

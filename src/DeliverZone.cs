@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DeliverZone : MonoBehaviour
+{
+    public BlockType type = BlockType.None;
+}
