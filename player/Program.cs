@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -14,8 +15,13 @@ public static class Program
     {
         GameScene.Load();
         Frame.Step(FrameTime);
+        Run(Console.In);
+    }
+
+    public static void Run(TextReader input)
+    {
         string line;
-        while ((line = Console.ReadLine()) != null)
+        while ((line = input.ReadLine()) != null)
         {
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             string command = words.Length > 0 ? words[0] : "";
@@ -43,7 +49,7 @@ public static class Program
             }
             catch (Exception e)
             {
-                Console.WriteLine("error: " + (e.InnerException ?? e));
+                Console.WriteLine("error: " + (e.InnerException ?? e).Message);
             }
         }
     }
@@ -51,7 +57,7 @@ public static class Program
     /// <summary>
     /// NAME or NAME#k: the k-th object of that name, active objects first.
     /// </summary>
-    static GameObject Find(string key)
+    public static GameObject Find(string key)
     {
         string[] parts = key.Split('#');
         int index = parts.Length > 1 ? int.Parse(parts[1]) : 1;

@@ -77,7 +77,10 @@ namespace UnityEngine
         internal List<Pending> pending = new List<Pending>();
         private Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
-        public void SetTrigger(string name) => Queue(name);
+        public void SetTrigger(string name)
+        {
+            if (gameObject.activeInHierarchy) Queue(name);
+        }
         public void SetBool(string name, bool value) => bools[name] = value;
 
         // Stand-in only: attaches a clip's animation event (trigger null = the clip that plays on activation).
