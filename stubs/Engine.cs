@@ -292,8 +292,6 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopAllCoroutines() => Halt();
-
         internal override void Fresh()
         {
             awoken = false;

@@ -75,13 +75,12 @@ namespace UnityEngine
 
         private List<ClipEvent> events = new List<ClipEvent>();
         internal List<Pending> pending = new List<Pending>();
-        private Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
         public void SetTrigger(string name)
         {
             if (gameObject.activeInHierarchy) Queue(name);
         }
-        public void SetBool(string name, bool value) => bools[name] = value;
+        public void SetBool(string name, bool value) { } // no placeholder clip reacts to a bool
 
         // Stand-in only: attaches a clip's animation event (trigger null = the clip that plays on activation).
         public void AddEvent(string trigger, float time, string method)
@@ -101,7 +100,6 @@ namespace UnityEngine
         {
             events = new List<ClipEvent>(events);
             pending = new List<Pending>();
-            bools = new Dictionary<string, bool>(bools);
         }
 
         internal override void Halt() => pending.Clear();

@@ -97,7 +97,7 @@ namespace UnityEngine.Purchasing
             listener.OnInitialized(store, store);
         }
 
-        private class Store : IStoreController, IExtensionProvider, IAppleExtensions
+        private class Store : IStoreController, IExtensionProvider
         {
             private readonly IStoreListener listener;
             public ProductCollection products { get; private set; }
@@ -109,13 +109,8 @@ namespace UnityEngine.Purchasing
                 listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
             }
 
-            public T GetExtension<T>() { return this is T t ? t : default(T); }
-
-            public void RestoreTransactions(Action<bool> callback)
-            {
-                Console.WriteLine("store: restore transactions (none)");
-                callback(true);
-            }
+            // No store extension is used on this platform.
+            public T GetExtension<T>() { return default(T); }
         }
     }
 }

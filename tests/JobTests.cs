@@ -237,6 +237,7 @@ public class JobTests : GameTest
         Assert.Equal(1, Count(Play("send LevelButton(Clone)#1 Select; send Game Retry; send Game Retry; send Game Retry; send Game Retry"), "ads: show video"));
 
         PlayerPrefs.SetInt("RemoveAds", 1);
-        Assert.DoesNotContain("ads: show video", Play("send Game Retry; send Game Retry; send Game Retry; send Game Retry; send Game Retry"));
+        GameController.Instance.countTilAd = 1;
+        Assert.DoesNotContain("ads: show video", Play("send Game Retry"));
     }
 }
