@@ -170,7 +170,6 @@ public static class GameScene
 
         Controller controller = Make("Controller", scene).AddComponent<Controller>();
         controller.themeMaterials = themeMaterials;
-        controller.themeMedalColors = colors;
         controller.messagePanel = messagePanel.AddComponent<MessagePanel>();
         Set(controller, "menuController", menuController);
         Set(controller, "gameController", gameController);
@@ -203,7 +202,6 @@ public static class GameScene
             levelMap = mode2;
         } else {
             LevelMap_Mode3 mode3 = map.AddComponent<LevelMap_Mode3>();
-            mode3.totalPossibleSlice = 1;
             MakeBlock(map, "Block", BlockType.None, 1);
             GameObject box = Make("StarBox", map.transform);
             box.AddComponent<BoxCollider2D>();

@@ -238,11 +238,15 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null)
         {
+            bool received = false;
             foreach (Component c in components.ToArray())
             {
                 MethodInfo m = Frame.Find(c.GetType(), methodName);
-                if (m != null) Frame.Invoke(m, c, m.GetParameters().Length == 1 ? new object[] { value } : null);
+                if (m == null) continue;
+                received = true;
+                Frame.Invoke(m, c, m.GetParameters().Length == 1 ? new object[] { value } : null);
             }
+            if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
     }
 

@@ -92,6 +92,8 @@ public class JobTests : GameTest
         Assert.True(Find("Hint").activeInHierarchy);
         Assert.NotEmpty(Max2D.segments);
         Assert.Equal(-2, Max2D.segments[0][0].x, 2);
+        Play("press");
+        Assert.False(Find("Pointer").activeSelf);
 
         Play("send GameUI Hint; wait 0.5");
         Assert.Equal(2, PrefInfo.GetTotalHint());

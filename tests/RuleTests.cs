@@ -12,7 +12,7 @@ public class RuleTests : GameTest
     [InlineData(1, 2, true, 2)]
     [InlineData(1, 9, true, 1)]
     [InlineData(1, 0, false, 0)]
-    [InlineData(3, 2, true, 2)]
+    [InlineData(3, 1, true, 2)]
     [InlineData(3, 0, false, 0)]
     public void Medals_LoseOneASliceOverTheAllowance_AtMostTwo_NoneWhenUnfinished(int level, int slices, bool finished, int medals)
     {
