@@ -33,11 +33,11 @@ public class HintManager : MonoBehaviour {
             return true;
         }
 
-        // The non-auto OnHint always returns true because its coroutine runs later. The hint is
-        // charged before ShowHint is known.
+        // The non-auto OnHint always returns true because its coroutine runs later, so the hint
+        // is charged only when the map has one to show.
         if (totalHint > 0) {
 
-            bool isSuccess = OnHint();
+            bool isSuccess = selectedLevelMap.hint != null && OnHint();
             if (isSuccess) {
                 totalHint -= 1;
                 PrefInfo.SetTotalHint(totalHint);

@@ -6,7 +6,7 @@ public abstract class LevelMap : MonoBehaviour
     public int themeId;
     public int totalEarnedStar;
 
-    [SerializeField] private Hint hint;
+    public Hint hint;
 
     private IOnLevelFinished listenner;
 
