@@ -106,10 +106,10 @@ public class ResultPanel : MonoBehaviour, OnBack, ICleanable {
     }
 
     private IEnumerator PrepareMedal(int totalStar){
-        int sfx = 8;
+        SFX sfx = SFX.star1;
         yield return new WaitForSeconds(0.2f);
         for (int i = 0; i < totalStar; i++) {
-            SoundManager.Instance.PlaySFX((SFX)sfx, 1f);
+            SoundManager.Instance.PlaySFX(sfx, 1f);
             yield return new WaitForSeconds(0.1f);
             StartCoroutine(MedalPop(i));
             sfx++;
