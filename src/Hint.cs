@@ -54,7 +54,7 @@ public class Hint : MonoBehaviour {
         }
         catch { }
 
-        // Levels are 1-based and chapters 0-based. With 20 levels per chapter, level 21 maps to
+        // Levels are 1-based and chapters 0-based. With 24 levels per chapter, level 25 maps to
         // chapter 1.
         int currentChapter = (PrefInfo.GetSelectedLevel() - 1) / Controller.totalLevelPerChapter;
         color = Controller.Instance.themeMaterials[currentChapter].color;
