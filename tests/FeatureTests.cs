@@ -6,9 +6,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job, driven as the player drives the game.
+/// One test a feature, driven as the player drives the game.
 /// </summary>
-public class JobTests : GameTest
+public class FeatureTests : GameTest
 {
     [Fact]
     public void Start_ShowsTheChaptersAndTheLevelButtons()
